@@ -31,7 +31,7 @@ public class SoundManager : MonoBehaviour {
 		return( bgmcfl );
 	}
 
-	public void sePlay( int track,float vol ){
+	public void sePlay( int track,float vol = 0.75f ){
 		seSource.PlayOneShot(setrack[track],vol);
 	}
 }
