@@ -78,7 +78,7 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
-			return new TextAsset(File.ReadAllText(Path.Combine(root, path + ".csv"))) { name = path };
+			return new TextAsset(File.ReadAllText(Path.Combine(root, path + ".csv")));
 		}
 	}
 
