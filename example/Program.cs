@@ -224,8 +224,8 @@ public static class Scenes
 		liftCol.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
 		Collider(liftCol, 0f, -14f, 12f, 4f);
 
-		foreach (string name in new[] { "MyLife_", "MyPower_", "BossLife_" })
-			for (int i = 0; i < (name == "MyLife_" ? 8 : name == "MyPower_" ? 10 : 20); i++)
+		foreach ((string name, int n) in new[] { ("MyLife_", 8), ("MyPower_", 10), ("BossLife_", 20) })
+			for (int i = 0; i < n; i++)
 				Make(name + i).AddComponent<SpriteRenderer>();
 		foreach (string name in new[] { "BossIcon", "BossGuage", "MyIcon" })
 			Make(name).AddComponent<SpriteRenderer>();
