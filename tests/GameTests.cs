@@ -49,6 +49,9 @@ public class GameTests
 		Assert.False(Chip("BGParent_Main", 14 * 56).enabled);
 		Assert.Equal("chip39", Chip("BGParent_Back", 0).sprite.name);
 		Assert.All(Enumerable.Range(0, 8), i => Assert.Equal(1f, GameObject.Find("MyLife_" + i).GetComponent<SpriteRenderer>().color.r));
+		// The enemies stand where they are from their birth, through the fade-in
+		Play.Run("game wait:1");
+		Assert.All(Object.FindObjectsOfType<Game_EnemyCtrl>(), e => Assert.Equal(new Vector3((e.GetPos().x - Game_FieldScrl.scrx - 200f) * 0.01f, (e.GetPos().y - Game_FieldScrl.scry - 120f) * 0.01f, 0f), e.transform.position));
 	}
 
 	[Fact]
@@ -156,6 +159,7 @@ public class GameTests
 		Place(784f, 46f);
 		Play.Then("wait:30");
 		Assert.True(Game_WarpJudge.missf);
+		Assert.Equal(0.5f, GameObject.Find("MyLife_0").GetComponent<SpriteRenderer>().color.r);
 		Assert.Contains("CharParent_Zanki: 3", Play.Then("wait:230 show"));
 		Assert.Equal(4, Game_WarpJudge.zanki);
 		Assert.Equal(8, Game_MyCtrl.mylife);

@@ -59,6 +59,7 @@ public class Game_SpHitBG : MonoBehaviour
 			smgr.sePlay(9,0.75f);
 			smgr.bgmStop();
 			Game_MyCtrl.mylife = 0;
+			wjc.DrawGuage(0);
 			Game_MyCtrl.myatn = 0;
 			Game_MyCtrl.myatt = 0;
 			Game_MyCtrl.mylift = null;

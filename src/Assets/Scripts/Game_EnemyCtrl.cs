@@ -1980,7 +1980,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 			transform.localScale = new Vector3 ((act0 + 1) * 0.01f, (act0 + 1) * 0.01f, transform.localScale.z);
 			break;
 		}
-		transform.position = new Vector3 ((x - Game_FieldScrl.scrx) * 0.01f, (y - Game_FieldScrl.scry) * 0.01f, 0f);
+		transform.position = new Vector3 ((x - Game_FieldScrl.scrx - 200f) * 0.01f, (y - Game_FieldScrl.scry - 120f) * 0.01f, 0f);
 		enid = id;
 		enn = num;
 		enx = x;
