@@ -243,6 +243,23 @@ public class GameTests
 	}
 
 	[Fact]
+	public void LastBossHoversAtTheTopOfItsJumpDriftingAThirtySecondAFrame()
+	{
+		Game(3);
+		for (int i = 0; i < 7; i++)
+			NextArea();
+		Play.Then("wait:1");
+		Game_EnemyCtrl boss = Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>();
+		// The jumps that drop bombs: 3 forward, 5 backward
+		for (int i = 0; i < 2000 && (boss.GetAct(1) != 3f && boss.GetAct(1) != 5f || boss.GetAct(2) != 20f); i++)
+			Play.Then("wait:1");
+		Vector3 before = boss.GetPos();
+		Play.Then("wait:1");
+		Assert.Equal(before.y, boss.GetPos().y);
+		Assert.Equal(1f / 32, Mathf.Abs(boss.GetPos().x - before.x));
+	}
+
+	[Fact]
 	public void StaffRollShowsTheStaffInOrderAndEndsInEndphoto()
 	{
 		string output = Play.Run("staffroll wait:240 show");

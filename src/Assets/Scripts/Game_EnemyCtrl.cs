@@ -1095,7 +1095,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 							ena [2]--;
 							if (ena [2] > 30f) {
 								soundM.sePlay (17, 0.75f);
-								encvx = UnityEngine.Mathf.Sin (encvx) / 32;
+								encvx = UnityEngine.Mathf.Sign (encvx) / 32;
 								GameObject enme1 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 1f, 0f, null);
 								GameObject enme2 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 2f, 0f, null);
 								GameObject enme3 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 3f, 0f, null);
