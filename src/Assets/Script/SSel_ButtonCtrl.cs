@@ -27,23 +27,23 @@ public class SSel_ButtonCtrl : MonoBehaviour {
 				col = Physics2D.OverlapPoint(tp);
 				if( col != null ){
 					if( col.gameObject.tag == "Button_NewGame" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(1,0.75f);
 						pbn = 0; 
 					}else if( col.gameObject.tag == "Button_Continue" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(1,0.75f);
 						pbn = 1; 
 					}else if( col.gameObject.tag == "Button_Manual" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(1,0.75f);
 						pbn = 2; 
 					}else if( col.gameObject.tag == "Button_STest" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(1,0.75f);
 						pbn = 3; 
 					}else if( col.gameObject.tag == "Button_OK" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(2,0.75f);
 						pbn = 4; 
 					}

@@ -43,7 +43,7 @@ public class STest_ButtonCtrl : MonoBehaviour {
 				col = Physics2D.OverlapPoint(tp);
 				if( col != null ){
 					if( col.gameObject.tag == "Button_OK" ){
-						buttonSR = col.gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();
 						soundM.sePlay(2,0.75f);
 						pbn = 0; 
 

@@ -29,7 +29,7 @@ public class StaffR_FieldScrl : MonoBehaviour {
 		myOB = GameObject.Find("My");
 		syOB = GameObject.Find("Syobon");
 		grOB = GameObject.Find("Grill");
-		srTX = GameObject.Find("StaffRText").GetComponent<Text>() as Text;
+		srTX = GameObject.Find("StaffRText").GetComponent<Text>();
 		mainBGP = GameObject.Find("BGParent_Main").GetComponent<BGParent>();
 		backBGP = GameObject.Find("BGParent_Back").GetComponent<BGParent>();
 
@@ -93,8 +93,8 @@ public class StaffR_FieldScrl : MonoBehaviour {
 			}
 			scrx+=3.0f;
 		}
-		mainBGP.GetComponent<BGParent>().OfsBG(new Vector3((-scrx-200)*0.01f,0.08f,0));
-		backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx%16)-200)*0.01f,0.08f,0));
+		mainBGP.OfsBG(new Vector3((-scrx-200)*0.01f,0.08f,0));
+		backBGP.OfsBG(new Vector3((-(scrx%16)-200)*0.01f,0.08f,0));
 
 		// Change Text
 		srt++;

@@ -765,7 +765,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 							ena [2] = 3f;
 							w = 30;
 							h = 14;
-							enBC.size = new Vector2 ((float)w, (float)h);
+							enBC.size = new Vector2 (w, h);
 						}
 					} else {
 						encvx -= 0.125f;
@@ -774,7 +774,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 							ena [2] = 3f;
 							w = 30;
 							h = 14;
-							enBC.size = new Vector2 ((float)w, (float)h);
+							enBC.size = new Vector2 (w, h);
 						}
 					}
 				} else if (ena [2] > 2f) {
@@ -784,7 +784,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 							ena [2] = 2f;
 							w = 14;
 							h = 22;
-							enBC.size = new Vector2 ((float)w, (float)h);
+							enBC.size = new Vector2 (w, h);
 						}
 					} else {
 						encvx = -30f/4;
@@ -792,7 +792,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 							ena [2] = 2f;
 							w = 14;
 							h = 22;
-							enBC.size = new Vector2 ((float)w, (float)h);
+							enBC.size = new Vector2 (w, h);
 						}
 					}
 					encvy = 0f;
@@ -1428,8 +1428,8 @@ public class Game_EnemyCtrl : MonoBehaviour
 					py = 0;
 					w = 16;
 					h = 16;
-					enBC.offset = new Vector2 ((float)px, (float)py);
-					enBC.size = new Vector2 ((float)w, (float)h);
+					enBC.offset = new Vector2 (px, py);
+					enBC.size = new Vector2 (w, h);
 					transform.localScale = new Vector3 (0.2175f, 0.01f, transform.localScale.z);
 					enSR.sprite = Laser_Chr [1];
 				}
@@ -1721,7 +1721,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 								} else {
 									enmutd = 10;
 								}
-								hc = (int)(Mathf.Max (Mathf.Round ((float)((w + h) / 32)) - 1, 0));
+								hc = (int)(Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0));
 								GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
 							} else {
 								if (17 <= enn && enn < 21) {
@@ -1752,7 +1752,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 										break;
 									}
 								} else {
-									hc = (int)(Mathf.Max (Mathf.Round ((float)((w + h) / 32)) - 1, 0));
+									hc = (int)(Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0));
 									GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
 									if (Game_MyCtrl.mypow < 10f) {
 										if (enn < 6) {

@@ -126,16 +126,16 @@ public class Game_FieldScrl : MonoBehaviour {
 		GetComponent <BGParent> ().OfsBG (new Vector3 ((-scrx - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
 		switch (Game_StageInit.bbg) {
 		case 0:
-			backBGP.GetComponent <BGParent> ().OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 208) * 13 * 16)) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
+			backBGP.OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 208) * 13 * 16)) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
 			break;
 		case 1:
-			backBGP.GetComponent <BGParent> ().OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-(scry - (Mathf.Floor (scry / 16) * 16)) - 120f) * 0.01f, 0));
+			backBGP.OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-(scry - (Mathf.Floor (scry / 16) * 16)) - 120f) * 0.01f, 0));
 			break;
 		case 2:
-			backBGP.GetComponent <BGParent> ().OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
+			backBGP.OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
 			break;
 		case 3:
-			backBGP.GetComponent <BGParent> ().OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-(scry - (Mathf.Floor (scry / 16) * 16)) - 120f) * 0.01f, 0));
+			backBGP.OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 16) * 16)) - 200f) * 0.01f, (-(scry - (Mathf.Floor (scry / 16) * 16)) - 120f) * 0.01f, 0));
 			break;
 		}
 	}

@@ -72,7 +72,7 @@ public class Game_MyCtrl : MonoBehaviour {
 			for (int i = 0; i < itc; i++) {
 				itx = Input.touches [i].position.x;
 				ity = Input.touches [i].position.y;
-				tp = (Vector2)Camera.main.ScreenToWorldPoint (new Vector3 (itx, ity, 0));
+				tp = Camera.main.ScreenToWorldPoint (new Vector3 (itx, ity, 0));
 				col = Physics2D.OverlapPoint (tp, ckLM [0]);
 				if (col != null) {
 					if (col.gameObject.tag == "Button_UpArrow") {
