@@ -27,8 +27,7 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public bool bgmCheck(){
-		bool bgmcfl = bgmSource.isPlaying;
-		return( bgmcfl );
+		return( bgmSource.isPlaying );
 	}
 
 	public void sePlay( int track,float vol = 0.75f ){

@@ -79,8 +79,7 @@ public class StaffR_FieldScrl : MonoBehaviour {
 			syOB.transform.position = new Vector3(syOB.transform.position.x - 0.03f, syOB.transform.position.y, syOB.transform.position.z);
 			grOB.transform.position = new Vector3(grOB.transform.position.x - 0.03f, grOB.transform.position.y, grOB.transform.position.z);
 		}else{
-			Vector3 grSC = grOB.transform.localScale;
-			if( grSC.y > 0.0f ){
+			if( grOB.transform.localScale.y > 0.0f ){
 				grOB.transform.localScale = new Vector3(grOB.transform.localScale.x,grOB.transform.localScale.y - 0.000125f, grOB.transform.localScale.z);
 			}
 		}

@@ -541,7 +541,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 		if (ent == 0) {
 			enlife = 20f;
 			bgWJ.OnBoss (1, gameObject, 20f);
-			GameObject enme = enpEB.EnemyBorn (-1, 21, enx - 11f, eny - 4f, false, 0f, 0f, gameObject);
+			enpEB.EnemyBorn (-1, 21, enx - 11f, eny - 4f, false, 0f, 0f, gameObject);
 			enSR.sortingOrder = 199;
 			enSR.flipX = false;
 			enSR.flipY = false;
@@ -701,9 +701,9 @@ public class Game_EnemyCtrl : MonoBehaviour
 					encvx = 0f;
 				} else if (ena [2] > 29f) {
 					soundM.sePlay (14, 0.75f);
-					GameObject go1 = enpEB.EnemyBorn (-1, 27, enx, eny, false, 0f, 0, null);
-					GameObject go2 = enpEB.EnemyBorn (-1, 27, enx, eny, false, 1f, 0, null);
-					GameObject go3 = enpEB.EnemyBorn (-1, 27, enx, eny, false, 2f, 0, null);
+					enpEB.EnemyBorn (-1, 27, enx, eny, false, 0f, 0, null);
+					enpEB.EnemyBorn (-1, 27, enx, eny, false, 1f, 0, null);
+					enpEB.EnemyBorn (-1, 27, enx, eny, false, 2f, 0, null);
 				} else if (ena [2] > 0f) {
 				} else if (ena [2] == 0f) {
 					ena [1] = 0f;
@@ -1065,16 +1065,16 @@ public class Game_EnemyCtrl : MonoBehaviour
 					if (ena [2] == 10f) {
 						soundM.sePlay (16, 0.75f);
 						if (enx <= Game_MyCtrl.myx) {
-							GameObject enme1 = enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 0f, 0f, null);
+							enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 0f, 0f, null);
 							if (enlife <= 10f) {
-								enme1 = enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 2f, 0f, null);
-								enme1 = enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 4f, 0f, null);
+								enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 2f, 0f, null);
+								enpEB.EnemyBorn (-1, 28, enx + 10, eny, false, 4f, 0f, null);
 							}
 						} else {
-							GameObject enme1 = enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 1f, 0f, null);
+							enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 1f, 0f, null);
 							if (enlife <= 10f) {
-								enme1 = enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 3f, 0f, null);
-								enme1 = enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 5f, 0f, null);
+								enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 3f, 0f, null);
+								enpEB.EnemyBorn (-1, 28, enx - 10, eny, false, 5f, 0f, null);
 							}
 						}
 					}
@@ -1096,12 +1096,12 @@ public class Game_EnemyCtrl : MonoBehaviour
 							if (ena [2] > 30f) {
 								soundM.sePlay (17, 0.75f);
 								encvx = UnityEngine.Mathf.Sign (encvx) / 32;
-								GameObject enme1 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 1f, 0f, null);
-								GameObject enme2 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 2f, 0f, null);
-								GameObject enme3 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 3f, 0f, null);
+								enpEB.EnemyBorn (-1, 30, enx, eny, false, 1f, 0f, null);
+								enpEB.EnemyBorn (-1, 30, enx, eny, false, 2f, 0f, null);
+								enpEB.EnemyBorn (-1, 30, enx, eny, false, 3f, 0f, null);
 								if (enlife <= 10f) {
-									GameObject enme0 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 0f, 0f, null);
-									GameObject enme4 = enpEB.EnemyBorn (-1, 30, enx, eny, false, 4f, 0f, null);
+									enpEB.EnemyBorn (-1, 30, enx, eny, false, 0f, 0f, null);
+									enpEB.EnemyBorn (-1, 30, enx, eny, false, 4f, 0f, null);
 								}
 							}
 							if (ena [2] == 1f) {
@@ -1196,7 +1196,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 				} else if (ena [2] > 74f) {
 					soundM.sePlay (7, 0.75f);
 					encvy = 0f;
-					GameObject enme = enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 0f, 0f, null);
+					enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 0f, 0f, null);
 				} else if (ena [2] > 11 * 4 + 1) {
 				} else if (ena [2] > 0f) {
 					encvy = 0.75f;
@@ -1213,7 +1213,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 				} else if (ena [2] > 74f) {
 					soundM.sePlay (7, 0.75f);
 					encvx = 0f;
-					GameObject enme = enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 1f, 0f, null);
+					enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 1f, 0f, null);
 				} else if (ena [2] > 11 * 4 + 1) {
 				} else if (ena [2] > 0f) {
 					encvx = 0.25f;
@@ -1230,7 +1230,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 				} else if (ena [2] > 74f) {
 					soundM.sePlay (7, 0.75f);
 					encvy = 0f;
-					GameObject enme = enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 2f, 0f, null);
+					enpEB.EnemyBorn (-1, 25, enx - 40f, eny, false, 2f, 0f, null);
 				} else if (ena [2] > 11 * 4 + 1) {
 				} else if (ena [2] > 0f) {
 					encvy = -0.75f;
@@ -1246,7 +1246,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 					encvy = -0.75f;
 				} else if (ena [2] > 254f) {
 					encvy = 0f;
-					GameObject enme = enpEB.EnemyBorn (-1, 26, enx - 41f, eny, false, 0f, 0f, null);
+					enpEB.EnemyBorn (-1, 26, enx - 41f, eny, false, 0f, 0f, null);
 				} else if (ena [2] > 11 * 4 + 1) {
 				} else if (ena [2] > 0f) {
 					encvy = 0.75f;
@@ -1393,7 +1393,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 				eny += envy;
 			}
 			if (encvx == 0f) {
-				GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 0f, 0f, null);
+				enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 0f, 0f, null);
 				DestroyEnemy ();
 				return;
 			}
@@ -1443,9 +1443,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 	void Nori ()
 	{
 		if (ent == 0) {
-			Vector2 ipos = new Vector2 (enx, eny);
-			Vector2 tpos = new Vector2 (Game_MyCtrl.myx, Game_MyCtrl.myy);
-			float ikaku = Mathf.Atan2 (tpos.y - ipos.y, tpos.x - ipos.x);
+			float ikaku = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
 			if (ena [0] == 0f) {
 				ikaku -= 20f * Mathf.Deg2Rad;
 			}
@@ -1608,9 +1606,9 @@ public class Game_EnemyCtrl : MonoBehaviour
 			encvy = shb.w;
 			if (encvy == -40f/4) {
 				soundM.sePlay (18, 0.75f);
-				GameObject enme1 = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 0f, 0f, null);
-				GameObject enme2 = enpEB.EnemyBorn (-1, 29, enx + px, eny + py, false, 0f, 0f, null);
-				GameObject enme4 = enpEB.EnemyBorn (-1, 29, enx + px, eny + py, false, 1f, 0f, null);
+				enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 0f, 0f, null);
+				enpEB.EnemyBorn (-1, 29, enx + px, eny + py, false, 0f, 0f, null);
+				enpEB.EnemyBorn (-1, 29, enx + px, eny + py, false, 1f, 0f, null);
 				DestroyEnemy ();
 				return;
 			}
@@ -1722,12 +1720,12 @@ public class Game_EnemyCtrl : MonoBehaviour
 									enmutd = 10;
 								}
 								hc = (int)(Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0));
-								GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
+								enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
 							} else {
 								if (17 <= enn && enn < 21) {
 									soundM.sePlay (9, 0.75f);
 									bgWJ.DrawGuage (2);
-									GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 7, 0, null);
+									enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, 7, 0, null);
 									endie = true;
 									ena [1] = 0;
 									ena [2] = 0;
@@ -1739,7 +1737,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 									case 18:
 										encvx = -12f/16;
 										encvy = 2;
-										GameObject enme2 = enpEB.EnemyBorn (-1, 22, enx, eny + 65, false, 0, 0, gameObject);
+										enpEB.EnemyBorn (-1, 22, enx, eny + 65, false, 0, 0, gameObject);
 										break;
 									case 19:
 										encvx = -Mathf.Sign (encvx) * 2;
@@ -1753,7 +1751,7 @@ public class Game_EnemyCtrl : MonoBehaviour
 									}
 								} else {
 									hc = (int)(Mathf.Max (Mathf.Round ((w + h) / 32) - 1, 0));
-									GameObject enme = enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
+									enpEB.EnemyBorn (-1, 31, enx + px, eny + py, false, hc, 0, null);
 									if (Game_MyCtrl.mypow < 10f) {
 										if (enn < 6) {
 											Game_MyCtrl.mypow++;

@@ -41,7 +41,6 @@ public class Game_FieldScrl : MonoBehaviour {
 	public void BGScr(bool bornf) {
 
 		int cnt;
-		GameObject nullob;
 		int[] BGSc = new int[2];
 		while (true) {
 			BGSc[0] = 0;
@@ -70,7 +69,7 @@ public class Game_FieldScrl : MonoBehaviour {
 							continue;
 						} else if ((Game_StageInit.flden[cnt, 1] * 16 - scry == BGSc [1]) && (-16 <= Game_StageInit.flden[cnt, 0] * 16 - scrx && Game_StageInit.flden[cnt, 0] * 16 - scrx <= 400 && 0 <= Game_StageInit.flden[cnt, 2] && !Game_StageInit.fldenf[cnt])) {
 							Game_StageInit.fldenf[cnt] = true;
-							nullob = enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
+							enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
 						}
 					}
 				}
@@ -103,7 +102,7 @@ public class Game_FieldScrl : MonoBehaviour {
 							continue;
 						} else if ((Game_StageInit.flden[cnt, 0] * 16 - scrx == BGSc [1]) && (-16 <= Game_StageInit.flden[cnt, 1] * 16 - scry && Game_StageInit.flden[cnt, 1] * 16 - scry <= 240 && 0 <= Game_StageInit.flden[cnt, 2] && !Game_StageInit.fldenf[cnt])) {
 							Game_StageInit.fldenf[cnt] = true;
-							nullob = enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
+							enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
 						}
 					}
 				}
@@ -117,7 +116,7 @@ public class Game_FieldScrl : MonoBehaviour {
 					continue;
 				} else if ((-16 <= Game_StageInit.flden[cnt, 1] * 16 - scry && Game_StageInit.flden[cnt, 1] * 16 - scry <= 240) && (-16 <= Game_StageInit.flden [cnt, 0] * 16 - scrx && Game_StageInit.flden [cnt, 0] * 16 - scrx <= 400 && 0 <= Game_StageInit.flden[cnt, 2] && !Game_StageInit.fldenf[cnt])) {
 					Game_StageInit.fldenf[cnt] = true;
-					nullob = enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
+					enpEB.EnemyBorn (cnt, Game_StageInit.flden [cnt, 2], (Game_StageInit.flden [cnt, 0] * 16f) + 8f, (Game_StageInit.flden [cnt, 1] * 16f) + 8f, false, 0f, 0f);
 				}
 			}
 		}
@@ -144,7 +143,6 @@ public class Game_FieldScrl : MonoBehaviour {
 	public void ShutClose() {
 
 		int cnt, sub;
-		GameObject nullob;
 		for (sub = 0; sub < Game_StageInit.fldshc; sub++) {
 			if (Game_StageInit.fldsh[sub, 3] == 0) {
 				if (Game_MyCtrl.myy > (Game_StageInit.fldsh[sub, 1] + 1) * 16 + 15 && !Game_StageInit.fldshf[sub]) {
@@ -153,7 +151,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (cnt + Game_StageInit.fldsh[sub, 0], Game_StageInit.fldsh[sub, 1], 2);
 						Game_StageInit.fld [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 2;
 						Game_StageInit.fldhit [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 1;
-						nullob = enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			} else if (Game_StageInit.fldsh[sub, 3] == 1) {
@@ -163,7 +161,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (Game_StageInit.fldsh[sub, 0], -cnt + Game_StageInit.fldsh[sub, 1], 3);
 						Game_StageInit.fld [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 3;
 						Game_StageInit.fldhit [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 1;
-						nullob = enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			} else if (Game_StageInit.fldsh[sub, 3] == 2) {
@@ -173,7 +171,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (cnt + Game_StageInit.fldsh[sub, 0], Game_StageInit.fldsh[sub, 1], 2);
 						Game_StageInit.fld [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 2;
 						Game_StageInit.fldhit [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 1;
-						nullob = enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			} else if (Game_StageInit.fldsh[sub, 3] == 3) {
@@ -183,7 +181,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (Game_StageInit.fldsh[sub, 0], -cnt + Game_StageInit.fldsh[sub, 1], 3);
 						Game_StageInit.fld [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 3;
 						Game_StageInit.fldhit [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 1;
-						nullob = enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			} else if (Game_StageInit.fldsh[sub, 3] == 4) {
@@ -193,7 +191,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (cnt + Game_StageInit.fldsh[sub, 0], Game_StageInit.fldsh[sub, 1], 0);
 						Game_StageInit.fld [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 0;
 						Game_StageInit.fldhit [Game_StageInit.fldsh [sub, 1] * Game_StageInit.fldw + cnt + Game_StageInit.fldsh [sub, 0]] = 0;
-						nullob = enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, ((cnt + Game_StageInit.fldsh[sub, 0]) * 16f) + 8f, (Game_StageInit.fldsh [sub, 1] * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			} else if (Game_StageInit.fldsh[sub, 3] == 5) {
@@ -203,7 +201,7 @@ public class Game_FieldScrl : MonoBehaviour {
 						mainBGP.SetChip (Game_StageInit.fldsh[sub, 0], -cnt + Game_StageInit.fldsh[sub, 1], 0);
 						Game_StageInit.fld [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 0;
 						Game_StageInit.fldhit [(-cnt + Game_StageInit.fldsh [sub, 1]) * Game_StageInit.fldw + Game_StageInit.fldsh [sub, 0]] = 0;
-						nullob = enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
+						enpEB.EnemyBorn (-1, 31, (Game_StageInit.fldsh[sub, 0] * 16f) + 8f, ((-cnt + Game_StageInit.fldsh[sub, 1]) * 16f) + 8f, false, 0f, 0f);
 					}
 				}
 			}

@@ -58,9 +58,6 @@ public class Game_MyCtrl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		int cnt;
-		GameObject nullob;
-
 		//ボタンの呼び取り
 		if (itsf) {
 			//ボタンの初期化
@@ -288,9 +285,9 @@ public class Game_MyCtrl : MonoBehaviour {
 						if (myatt == (int)((mychr * 0.4f + 1) * 10)) {
 							soundM.sePlay (6);
 							if (myh == 1) {
-								nullob = enpEB.EnemyBorn (-1, 23, myx + 12f, myy - 4f, false, 0f, 0f);
+								enpEB.EnemyBorn (-1, 23, myx + 12f, myy - 4f, false, 0f, 0f);
 							} else {
-								nullob = enpEB.EnemyBorn (-1, 23, myx - 12f, myy - 4f, false, 1f, 0f);
+								enpEB.EnemyBorn (-1, 23, myx - 12f, myy - 4f, false, 1f, 0f);
 							}
 						}
 						if (myatt >= (int)((mychr * 0.4f + 1) * 15)) {
@@ -302,9 +299,9 @@ public class Game_MyCtrl : MonoBehaviour {
 						if (myatt == (int)((mychr * 0.4f + 1) * 20)) {
 							soundM.sePlay (7);
 							if (myh == 1) {
-								nullob = enpEB.EnemyBorn (-1, 24, myx + 18f, myy - 4f, false, 0f, 0f);
+								enpEB.EnemyBorn (-1, 24, myx + 18f, myy - 4f, false, 0f, 0f);
 							} else {
-								nullob = enpEB.EnemyBorn (-1, 24, myx - 18f, myy - 4f, false, 1f, 0f);
+								enpEB.EnemyBorn (-1, 24, myx - 18f, myy - 4f, false, 1f, 0f);
 							}
 						}
 						if (myatt >= (int)((mychr * 0.4f + 1) * 35)) {
