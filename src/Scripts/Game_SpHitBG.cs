@@ -21,38 +21,38 @@ public class Game_SpHitBG : MonoBehaviour
 		float ncty = cty + vy;
 		float ncbx = cbx + vx;
 		float ncby = cby + vy;
-		int ctxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(chkx / 16f)), Game_StageInit.fldw - 1);
-		int ctyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(chky / 16f)), Game_StageInit.fldh - 1);
-		int cctxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ctx / 16f)), Game_StageInit.fldw - 1);
-		int cctyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(cty / 16f)), Game_StageInit.fldh - 1);
+		int chkxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(chkx / 16f)), Game_StageInit.fldw - 1);
+		int chkyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(chky / 16f)), Game_StageInit.fldh - 1);
+		int ctxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ctx / 16f)), Game_StageInit.fldw - 1);
+		int ctyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(cty / 16f)), Game_StageInit.fldh - 1);
 		int cbxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(cbx / 16f)), Game_StageInit.fldw - 1);
 		int cbyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(cby / 16f)), Game_StageInit.fldh - 1);
 		int nctxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(nctx / 16f)), Game_StageInit.fldw - 1);
-		int ncctyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ncty / 16f)), Game_StageInit.fldh - 1);
+		int nctyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ncty / 16f)), Game_StageInit.fldh - 1);
 		int ncbxb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ncbx / 16f)), Game_StageInit.fldw - 1);
 		int ncbyb = (int)Mathf.Min(Mathf.Max(0f, Mathf.Floor(ncby / 16f)), Game_StageInit.fldh - 1);
 		float tmp;
 		bool[] hitUDLR = new bool[4];
 		bool[] gate = new bool[2];
-		if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + ctxb] == 1
-				|| Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + cctxb] == 1
-				|| Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + cbxb] == 1)
+		if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + chkxb] == 1
+				|| Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + ctxb] == 1
+				|| Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + cbxb] == 1)
 			hitUDLR[0] = true;
-		if (Game_StageInit.fldhit[ncbyb * Game_StageInit.fldw + ctxb] == 1
-				|| Game_StageInit.fldhit[ncbyb * Game_StageInit.fldw + cctxb] == 1
+		if (Game_StageInit.fldhit[ncbyb * Game_StageInit.fldw + chkxb] == 1
+				|| Game_StageInit.fldhit[ncbyb * Game_StageInit.fldw + ctxb] == 1
 				|| Game_StageInit.fldhit[ncbyb * Game_StageInit.fldw + cbxb] == 1)
 			hitUDLR[1] = true;
-		if (Game_StageInit.fldhit[ctyb * Game_StageInit.fldw + nctxb] == 1
-				|| Game_StageInit.fldhit[cctyb * Game_StageInit.fldw + nctxb] == 1
+		if (Game_StageInit.fldhit[chkyb * Game_StageInit.fldw + nctxb] == 1
+				|| Game_StageInit.fldhit[ctyb * Game_StageInit.fldw + nctxb] == 1
 				|| Game_StageInit.fldhit[cbyb * Game_StageInit.fldw + nctxb] == 1)
 			hitUDLR[2] = true;
-		if (Game_StageInit.fldhit[ctyb * Game_StageInit.fldw + ncbxb] == 1
-				|| Game_StageInit.fldhit[cctyb * Game_StageInit.fldw + ncbxb] == 1
+		if (Game_StageInit.fldhit[chkyb * Game_StageInit.fldw + ncbxb] == 1
+				|| Game_StageInit.fldhit[ctyb * Game_StageInit.fldw + ncbxb] == 1
 				|| Game_StageInit.fldhit[cbyb * Game_StageInit.fldw + ncbxb] == 1)
 			hitUDLR[3] = true;
-		if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + ctxb] == 2
-				|| Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + cctxb] == 2
-				|| Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + cbxb] == 2)
+		if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + chkxb] == 2
+				|| Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + ctxb] == 2
+				|| Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + cbxb] == 2)
 			gate[0] = true;
 		if (chky - h/2 < -16f && num == -1)
 		{
@@ -77,9 +77,9 @@ public class Game_SpHitBG : MonoBehaviour
 		{
 			if (num == -1)
 			{
-				if (Game_StageInit.fld[ncctyb * Game_StageInit.fldw + ctxb] == 1
-						|| Game_StageInit.fld[ncctyb * Game_StageInit.fldw + cctxb] == 1
-						|| Game_StageInit.fld[ncctyb * Game_StageInit.fldw + cbxb] == 1)
+				if (Game_StageInit.fld[nctyb * Game_StageInit.fldw + chkxb] == 1
+						|| Game_StageInit.fld[nctyb * Game_StageInit.fldw + ctxb] == 1
+						|| Game_StageInit.fld[nctyb * Game_StageInit.fldw + cbxb] == 1)
 				if (Game_MyCtrl.mymutd <= 0 && !Game_WarpJudge.missf)
 				{
 					smgr.sePlay(8,0.75f);
@@ -107,11 +107,11 @@ public class Game_SpHitBG : MonoBehaviour
 			}
 			if (num == 4 || num == 5)
 			{
-				if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + ncbxb] == 0)
+				if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + ncbxb] == 0)
 				{
 					cvx = -Mathf.Abs(cvx);
 					vx = cvx;
-				}else if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + nctxb] == 0)
+				}else if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + nctxb] == 0)
 				{
 					cvx = Mathf.Abs(cvx);
 					vx = cvx;
@@ -155,11 +155,11 @@ public class Game_SpHitBG : MonoBehaviour
 			//下側のヒットと全く同じ
 			if (num == 4 || num == 5)
 			{
-				if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + ncbxb] == 0)
+				if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + ncbxb] == 0)
 				{
 					cvx = -Mathf.Abs(cvx);
 					vx = cvx;
-				}else if (Game_StageInit.fldhit[ncctyb * Game_StageInit.fldw + nctxb] == 0)
+				}else if (Game_StageInit.fldhit[nctyb * Game_StageInit.fldw + nctxb] == 0)
 				{
 					cvx = Mathf.Abs(cvx);
 					vx = cvx;
