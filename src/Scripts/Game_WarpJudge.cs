@@ -3,8 +3,8 @@ using UnityEngine;
 public class Game_WarpJudge : MonoBehaviour
 {
 	//ゲーム開始時に初期化されるべき変数
-	public static int gamem; //0 start, 1 live, 2 area clear, 3 crash
-	public static int gamef;
+	public static int gamem;
+	public static int gamef; //0 start, 1 live, 2 area clear, 3 crash
 	public static bool pausef;
 	public static int stage;
 	public static int area;
