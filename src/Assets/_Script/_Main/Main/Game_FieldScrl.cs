@@ -122,7 +122,7 @@ public class Game_FieldScrl : MonoBehaviour {
 		}
 
 		//ファイリング
-		GetComponent <BGParent> ().OfsBG (new Vector3 ((-scrx - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
+		mainBGP.OfsBG (new Vector3 ((-scrx - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
 		switch (Game_StageInit.bbg) {
 		case 0:
 			backBGP.OfsBG (new Vector3 ((-(scrx - (Mathf.Floor (scrx / 208) * 13 * 16)) - 200f) * 0.01f, (-scry - 120f) * 0.01f, 0));
